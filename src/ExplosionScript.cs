@@ -37,9 +37,8 @@ public class ExplosionScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Lerp clamps t to 0..1 and Time.time counts from scene load, so after the first second
-		// the colour holds at endColor.
-		spriteRenderer.material.color = Color.Lerp (startColor, endColor, Time.time);
+		// startTime counts seconds since this explosion started, so each explosion fades on its own.
+		spriteRenderer.material.color = Color.Lerp (startColor, endColor, startTime);
 		// This eases toward endScale by a share of the remaining gap each frame, so it slows as it
 		// grows and never quite reaches 5.
 		transform.localScale = Vector3.Lerp (transform.localScale, endScale, Time.deltaTime);
