@@ -41,11 +41,11 @@ public static class Program {
 	public static void Execute (string line) {
 		string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		string tilt = words.FirstOrDefault(w => w.StartsWith("tilt="));
-		Input.Hold(words.Skip(1));
+		bool mouse = words.Length > 1 && (words[0] == "click" || words[0] == "leave");
+		Input.Hold(mouse ? new string[0] : words.Skip(1));
 		Input.touchCount = words.Contains("touch") ? 1 : 0;
 		Input.acceleration = new Vector3(tilt == null ? 0 : float.Parse(tilt.Substring(5), CultureInfo.InvariantCulture), 0, -1);
-		if (words.Length > 1 && (words[0] == "click" || words[0] == "leave")) {
-			Input.Hold(new string[0]);
+		if (mouse) {
 			GameObject target = GameObject.Find(string.Join(" ", words.Skip(1)));
 			if (target == null) {
 				Console.WriteLine("no live object is named so");
