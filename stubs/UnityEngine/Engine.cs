@@ -148,8 +148,8 @@ namespace UnityEngine {
 				routines.Add(r);
 			}
 		}
-		internal static IEnumerable<T> All<T> () where T : Component {
-			return scene.ToArray().SelectMany(g => g.components.OfType<T>()).ToArray();
+		internal static T[] All<T> () where T : Component {
+			return scene.SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 
 		static IEnumerable<MonoBehaviour> Behaviours () {

@@ -122,7 +122,7 @@ namespace UnityEngine {
 				body.transform.position += (Vector3)(body.velocity * dt);
 				body.transform.Rotate(new Vector3(0, 0, body.angularVelocity * dt));
 			}
-			Collider2D[] colliders = Engine.All<Collider2D>().ToArray();
+			Collider2D[] colliders = Engine.All<Collider2D>();
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < colliders.Length; i++) {
 				for (int j = i + 1; j < colliders.Length; j++) {
