@@ -15,9 +15,7 @@ public class BackButtonScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// GetKey is true on every frame the key is held, so LoadLevel may be called more than once
-		// before the scene changes.
-		if (Input.GetKey (KeyCode.B)) {
+		if (Input.GetKeyDown (KeyCode.B)) {
 			gameObject.renderer.material.color = colorClicked;
 			Application.LoadLevel("menu");
 		} 

@@ -29,7 +29,7 @@ public class CameraFollower : MonoBehaviour {
 		
 			// The t here is Time.deltaTime, so the camera closes a per-frame fraction of the gap
 			// and never quite reaches the target.
-			transform.position = Vector3.Slerp(transform.position, targetPosition, Time.deltaTime);
+			transform.position = Vector3.Lerp(transform.position, targetPosition, Time.deltaTime);
 		}
 		//Otherwise, tightly follow the target
 		else {

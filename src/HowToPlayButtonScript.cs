@@ -15,8 +15,7 @@ public class HowToPlayButtonScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// This fires on every frame the key is held.
-		if (Input.GetKey (KeyCode.H)) {
+		if (Input.GetKeyDown (KeyCode.H)) {
 			gameObject.renderer.material.color = colorClicked;
 			Application.LoadLevel("instructions");
 		} 

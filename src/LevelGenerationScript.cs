@@ -15,9 +15,8 @@ public class LevelGenerationScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKey("r")) {
+		if (Input.GetKeyDown("r")) {
 			Debug.Log("Pressed R");
-			// Holding R reloads every frame it is down, not just once.
 			Application.LoadLevel("proceduralTest");
 		}
 	}

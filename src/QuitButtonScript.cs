@@ -16,7 +16,7 @@ public class QuitButtonScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKey (KeyCode.Q)) {
+		if (Input.GetKeyDown (KeyCode.Q)) {
 			gameObject.renderer.material.color = colorClicked;
 			// Application.Quit has no effect in the editor or on some players, so the tinted
 			// colour may remain.

@@ -15,7 +15,7 @@ public class RetryButtonScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKey (KeyCode.R)) {
+		if (Input.GetKeyDown (KeyCode.R)) {
 			gameObject.renderer.material.color = colorClicked;
 			// The scene name must match a scene in the build settings.
 			Application.LoadLevel("game");

@@ -20,7 +20,7 @@ public class StartButtonScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The S key follows the same path as a click.
-		if (Input.GetKey (KeyCode.S)) {
+		if (Input.GetKeyDown (KeyCode.S)) {
 			gameObject.renderer.material.color = colorClicked;
 
 			// An empty level string means quit; if level is null, reading Length throws.

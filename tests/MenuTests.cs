@@ -27,6 +27,14 @@ public class MenuTests : Session {
 	}
 
 	[Fact]
+	public void HeldStartKeyLoadsOnceThoughTheNextSceneHasTheSameButton () {
+		Program.Begin("menu");
+		Get<StartButtonScript>("StartButton").level = "menu";
+		Play("5 s");
+		Assert.Equal("menu", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void ClickedButtonTakesBackItsTintOnMouseExit () {
 		Program.Begin("menu");
 		Play("1", "click QuitButton");
