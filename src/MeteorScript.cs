@@ -12,7 +12,7 @@ public class MeteorScript : MonoBehaviour {
 	public GameObject explosion;
 	public GameObject meteorShadow;
 	private GameObject myShadow;
-	private Component tempMeteorChunkScript;
+	private MeteorChunkScript tempMeteorChunkScript;
 	private float rotationAmount = 6;
 	private float rotationStep = 100;
 	private Vector3 newPosition = Vector3.zero;
@@ -117,8 +117,8 @@ public class MeteorScript : MonoBehaviour {
 			// axis.
 			myMeteorChunk.rigidbody2D.AddForce(new Vector2(Random.Range (rigidbody2D.velocity.x/4,rigidbody2D.velocity.x), Random.Range (rigidbody2D.velocity.y/4,rigidbody2D.velocity.y)));
 			tempMeteorChunkScript = myMeteorChunk.GetComponent<MeteorChunkScript>();
-			((MeteorChunkScript)tempMeteorChunkScript).moveInDirection(movementX, movementY);
-			((MeteorChunkScript)tempMeteorChunkScript).setScale(Random.Range (0.75f, 1.5f));
+			tempMeteorChunkScript.moveInDirection(movementX, movementY);
+			tempMeteorChunkScript.setScale(Random.Range (0.75f, 1.5f));
 		}
 	}
 	void OnDestroy(){

@@ -9,7 +9,6 @@ public class MeteorSpawnerScript : MonoBehaviour {
 	public int meteorCount;
 	private GameObject[] myMeteors;
 	public GameObject meteor;
-	Component tempMeteorScript;
 	BoxCollider2D myBoxCollider2D;
 	private Vector2 spawnPosition = Vector2.zero;
 
@@ -26,8 +25,7 @@ public class MeteorSpawnerScript : MonoBehaviour {
 		for (int i = 0; i < meteorCount; i++) {
 			// A destroyed meteor compares as false here and is replaced.
 			if(myMeteors[i]){
-				tempMeteorScript = myMeteors[i].GetComponent("MeteorScript");
-				if(((MeteorScript)tempMeteorScript).shouldDeleteFromScene()){
+				if(myMeteors[i].GetComponent<MeteorScript>().shouldDeleteFromScene()){
 					Destroy(myMeteors[i]);
 					addMeteor(i);
 				}
@@ -64,7 +62,6 @@ public class MeteorSpawnerScript : MonoBehaviour {
 		spawnPosition.x = transform.position.x + Random.Range(-myBoxCollider2D.size.x/2, myBoxCollider2D.size.x/2);
 		spawnPosition.y = transform.position.y + Random.Range(-myBoxCollider2D.size.y/2, myBoxCollider2D.size.y/2);
 		myMeteors [position] = Instantiate(meteor, spawnPosition, Quaternion.identity) as GameObject;
-		tempMeteorScript = myMeteors[position].GetComponent<MeteorScript>();
-		((MeteorScript)tempMeteorScript).changeDirection(relativeCameraDirection);
+		myMeteors[position].GetComponent<MeteorScript>().changeDirection(relativeCameraDirection);
 	}
 }

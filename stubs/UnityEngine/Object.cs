@@ -69,9 +69,6 @@ namespace UnityEngine {
 		public T GetComponent<T> () where T : Component {
 			return components.OfType<T>().FirstOrDefault();
 		}
-		public Component GetComponent (string type) {
-			return components.FirstOrDefault(c => c.GetType().Name == type);
-		}
 		public T AddComponent<T> () where T : Component, new() {
 			T component = new T();
 			component.gameObject = this;
