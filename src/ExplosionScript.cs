@@ -7,7 +7,7 @@ public class ExplosionScript : MonoBehaviour {
 	private Vector3 startScale = Vector3.zero;
 	private Vector3 endScale = Vector3.zero;
 	private Color endColor;
-	private float startTime;
+	private float elapsedTime;
 	public float lifetime = 1;
 	private AudioSource myAudioSource;
 	public AudioClip sfxExplosion;
@@ -29,7 +29,7 @@ public class ExplosionScript : MonoBehaviour {
 		endScale = new Vector3 (5.0f, 5.0f, 1.0f);
 		transform.localScale = startScale;
 
-		startTime = 0;
+		elapsedTime = 0;
 
 		myAudioSource.clip = sfxExplosion;
 		myAudioSource.Play ();
@@ -37,14 +37,14 @@ public class ExplosionScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// startTime counts seconds since this explosion started, so each explosion fades on its own.
-		spriteRenderer.material.color = Color.Lerp (startColor, endColor, startTime);
+		// Each explosion fades by the time since it started, not by the game's clock.
+		spriteRenderer.material.color = Color.Lerp (startColor, endColor, elapsedTime);
 		// This eases toward endScale by a share of the remaining gap each frame, so it slows as it
 		// grows and never quite reaches 5.
 		transform.localScale = Vector3.Lerp (transform.localScale, endScale, Time.deltaTime);
-		startTime += Time.deltaTime;
-		// startTime counts seconds since Start; the object is removed once lifetime has passed.
-		if (startTime > lifetime) {
+		elapsedTime += Time.deltaTime;
+		// The object is removed once lifetime has passed.
+		if (elapsedTime > lifetime) {
 			Destroy (gameObject);
 		}
 	}

@@ -10,7 +10,7 @@ public class MothershipReturnDialogScript : MonoBehaviour {
 	private Vector3 startScale = Vector3.zero;
 	private Vector3 endScale = Vector3.zero;
 	private Color endColor;
-	private float startTime;
+	private float elapsedTime;
 	public float lifetime = 1;
 
 	// Use this for initialization
@@ -27,7 +27,7 @@ public class MothershipReturnDialogScript : MonoBehaviour {
 		endScale = new Vector3 (1.0f, 1.0f, 1.0f);
 		transform.localScale = startScale;
 		
-		startTime = 0;
+		elapsedTime = 0;
 	}
 	
 	// Update is called once per frame
@@ -35,9 +35,9 @@ public class MothershipReturnDialogScript : MonoBehaviour {
 		// The Lerp t is clamped, so the colour stays white throughout.
 		spriteRenderer.material.color = Color.Lerp (startColor, endColor, Time.time);
 		transform.localScale = Vector3.Lerp (transform.localScale, endScale, Time.deltaTime);
-		startTime += Time.deltaTime;
+		elapsedTime += Time.deltaTime;
 		// The object is destroyed once lifetime has passed, 1 second by default.
-		if (startTime > lifetime) {
+		if (elapsedTime > lifetime) {
 			Destroy (gameObject);
 		}
 	}
