@@ -29,8 +29,8 @@ public class PlatformScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (moveScientist) {
-			// The scientist closes a quarter of the gap each second and slows on approach without
-			// ever arriving; rescue ends this.
+			// The scientist closes four times deltaTime of the gap each frame and slows on approach
+			// without ever arriving; rescue ends this.
 			myScientist.transform.position = Vector3.Lerp (myScientist.transform.position, scientistPositionMovedToShip, Time.deltaTime*4);
 		}
 	}
